@@ -1,0 +1,133 @@
+using System;
+using System.Threading;
+using System.Linq;
+using System.Collections.Generic;
+
+namespace BravoZo
+{
+    partial class Communication
+    {
+        public void Packet_Manager_Thrd()
+        {
+            Byte[] beginPacket_P = { 0x3c, 0x70, 0x61, 0x6b, 0x69, 0x65, 0x74, 0x3e };
+            Byte[] endPacket_P = { 0x3c, 0x2f, 0x70, 0x61, 0x6b, 0x69, 0x65, 0x74, 0x3e };
+
+            Byte[] beginPacket_D = { 0x3c, 0x70, 0x61, 0x63, 0x6b, 0x65, 0x74, 0x3e};
+            Byte[] endPacket_D = { 0x3c, 0x2f, 0x70, 0x61, 0x63, 0x6b, 0x65, 0x74, 0x3e };
+            
+            Byte[] dlePacket_P = { 0x3c, 0x64, 0x6c, 0x65, 0x5f, 0x70, 0x6c, 0x2f, 0x3e };
+            Byte[] dlePacket_P_2 = { 0x3c, 0x64, 0x6c, 0x65, 0x2f, 0x3e };
+            
+            Byte[] dlePacket_D = { 0x3c, 0x64, 0x6c, 0x65, 0x32, 0x5f, 0x70, 0x6c, 0x2f, 0x3e };
+            Byte[] dlePacket_D_2 = { 0x3c, 0x64, 0x6c, 0x65, 0x32, 0x2f, 0x3e };
+
+            Byte[] buffPacketComp;
+            Byte[] buffApp;
+            Byte[] buffPrn;
+
+            //working variables
+            int beginIdx = 0;
+            int endIdx = 0;
+            bool isUTF8 = false;
+
+            while (ThreadSettings.ThreadActive)
+            {
+                if (readFromApp_List.Count > 0)
+                {
+                    lock (readFromApp_List_Sync)
+                    {
+                        buffApp = new Byte[readFromApp_List.Count];
+                        Array.Copy(readFromApp_List.ToArray(), buffApp, readFromApp_List.Count);
+                    }
+
+                    for (int i = 0; i < buffApp.Length; i++)
+                    {
+                        if (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), beginPacket_P.Length), beginPacket_P) || Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), beginPacket_D.Length), beginPacket_D))
+                        {
+                            beginIdx = i;
+                            isUTF8 = true;
+                        }
+                        else if (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), endPacket_P.Length), endPacket_P) || Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), endPacket_D.Length), endPacket_D))
+                        {
+                            endIdx = i + endPacket_P.Length;
+                            break;
+                        }
+                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_P.Length), dlePacket_P)))
+                        {
+                            beginIdx = i;
+                            endIdx = beginIdx + dlePacket_P.Length;
+                        }
+                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_P_2.Length), dlePacket_P_2)))
+                        {
+                            beginIdx = i;
+                            endIdx = beginIdx + dlePacket_P_2.Length;
+                        }
+                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D.Length), dlePacket_D)))
+                        {
+                            beginIdx = i;
+                            endIdx = beginIdx + dlePacket_D.Length;
+                        }
+                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D_2.Length), dlePacket_D_2)))
+                        {
+                            beginIdx = i;
+                            endIdx = beginIdx + dlePacket_D_2.Length;
+                        }
+                    }
+
+                    lock (readFromApp_List_Sync)
+                    {
+                        if (endIdx > beginIdx)
+                        {
+                            readFromApp_List.RemoveRange(0, (endIdx - beginIdx));
+                        }
+                    }
+
+                    if (endIdx > beginIdx)
+                    {
+                        buffPacketComp = new Byte[endIdx - beginIdx];
+                        Array.Copy(buffApp, beginIdx, buffPacketComp, 0, endIdx - beginIdx);
+                        PacketParser parser = new PacketParser();
+
+                        if (parser.Parse(buffPacketComp) == true)
+                        {
+                            lock (writeToPrn_List_Sync)
+                            {
+                                if (beginIdx > 0)
+                                {
+                                    //pakiet orginalny nie jets kopiowany. Tylko tekst poza nim
+                                    buffPrn = new Byte[beginIdx];
+                                    Array.Copy(buffApp, buffPrn, beginIdx);
+                                    writeToPrn_List.AddRange(buffPrn);
+                                }
+
+                                writeToPrn_List.AddRange(parser.GetParsePacket_B());
+                            }
+
+                            if (beginIdx > 0)
+                            {
+                                lock (readFromApp_List_Sync)
+                                {
+                                    readFromApp_List.RemoveRange(0, beginIdx);
+                                }
+                            }
+
+                        }
+                        else
+                        {
+                            lock (loggerWriteSync)
+                            {
+                                logger.AddLog("Podany pakiet jest niepoprawny. Wysyłanie anulowane.");
+                            }
+                        }
+
+                        isUTF8 = false;
+                        beginIdx = 0;
+                        endIdx = 0;
+                    }
+                }
+
+                Thread.Sleep(1);
+            }
+        }
+    }
+}
