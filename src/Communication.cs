@@ -128,12 +128,12 @@ namespace BravoZo
                         {
                             if (serialPort.IsOpen)
                             {
-                                lock (loggerWriteSync)
-                                {
-                                    logger.AddLog(writeToPrn_List.ToArray(), CommDir.AP_TO_PR);
-                                }
                                 lock (writeToPrn_List_Sync)
                                 {
+                                    lock (loggerWriteSync)
+                                    {
+                                        logger.AddLog(writeToPrn_List.ToArray(), CommDir.AP_TO_PR);
+                                    }
                                     serialPort.Write(writeToPrn_List.ToArray(), 0, writeToPrn_List.Count);
                                     writeToPrn_List.RemoveRange(0, writeToPrn_List.Count);
                                 }
@@ -149,12 +149,12 @@ namespace BravoZo
                     {
                         if (ntStream_2 != null)
                         {
-                            lock (loggerWriteSync)
-                            {
-                                logger.AddLog(writeToPrn_List.ToArray(), CommDir.AP_TO_PR);
-                            }
                             lock (writeToPrn_List_Sync)
                             {
+                                lock (loggerWriteSync)
+                                {
+                                    logger.AddLog(writeToPrn_List.ToArray(), CommDir.AP_TO_PR);
+                                }
                                 try
                                 {
                                     ntStream_2.Write(writeToPrn_List.ToArray(), 0, writeToPrn_List.Count);

@@ -102,21 +102,20 @@ namespace BravoZo
 
                                 writeToPrn_List.AddRange(parser.GetParsePacket_B());
                             }
-
-                            if (beginIdx > 0)
-                            {
-                                lock (readFromApp_List_Sync)
-                                {
-                                    readFromApp_List.RemoveRange(0, beginIdx);
-                                }
-                            }
-
                         }
                         else
                         {
                             lock (loggerWriteSync)
                             {
                                 logger.AddLog("Podany pakiet jest niepoprawny. Wysyłanie anulowane.");
+                            }
+                        }
+
+                        if (beginIdx > 0)
+                        {
+                            lock (readFromApp_List_Sync)
+                            {
+                                readFromApp_List.RemoveRange(0, beginIdx);
                             }
                         }
 

@@ -1,0 +1,7 @@
+namespace BravoZo
+{
+    static class ServerSettings
+    {
+        public static int ServerPort;
+    }
+}

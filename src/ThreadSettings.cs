@@ -1,0 +1,7 @@
+namespace BravoZo
+{
+    static class ThreadSettings
+    {
+        public static bool ThreadActive;
+    }
+}
