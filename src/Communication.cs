@@ -65,6 +65,10 @@ namespace BravoZo
             {
                 if (serverTCP.Pending())
                 {
+                    if (clientTCP_1 != null)
+                    {
+                        clientTCP_1.Close();
+                    }
                     clientTCP_1 = serverTCP.AcceptTcpClient();
                     ntStream_1 = clientTCP_1.GetStream();
                 }
@@ -106,9 +110,10 @@ namespace BravoZo
 
             Thread.Sleep(250);
 
-            Byte[] data = new byte[readFromPrn_List.Count];
+            Byte[] data;
             lock (readFromPrn_List_Sync)
             {
+                data = new byte[readFromPrn_List.Count];
                 Array.Copy(readFromPrn_List.ToArray(), data, readFromPrn_List.Count);
                 readFromPrn_List.RemoveRange(0, readFromPrn_List.Count);
             }
@@ -189,11 +194,14 @@ namespace BravoZo
                 {
                     if (forceReadVersion)
                     {
-                        if (parser.Parse(writeToApp_List.ToArray()) == true)
+                        lock (writeToApp_List_Sync)
                         {
-                            DeviceInformation.SetDeviceInformation(parser.ParsePrinterName(writeToApp_List.ToArray()), 0);
-                            forceReadVersion = false;
-                            writeToApp_List.Clear();
+                            if (parser.Parse(writeToApp_List.ToArray()) == true)
+                            {
+                                DeviceInformation.SetDeviceInformation(parser.ParsePrinterName(writeToApp_List.ToArray()), 0);
+                                forceReadVersion = false;
+                                writeToApp_List.Clear();
+                            }
                         }
                     }
                     else
@@ -202,7 +210,14 @@ namespace BravoZo
                         {
                             lock (writeToApp_List_Sync)
                             {
-                                ntStream_1.Write(writeToApp_List.ToArray(), 0, writeToApp_List.Count);
+                                try
+                                {
+                                    ntStream_1.Write(writeToApp_List.ToArray(), 0, writeToApp_List.Count);
+                                }
+                                catch (Exception ex)
+                                {
+                                    lock (loggerWriteSync) { logger.AddLog("Write to application fail! " + ex.Message); }
+                                }
                                 writeToApp_List.RemoveRange(0, writeToApp_List.Count);
                             }
                         }

@@ -56,21 +56,25 @@ namespace BravoZo
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_P.Length;
+                            break;
                         }
                         else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_P_2.Length), dlePacket_P_2)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_P_2.Length;
+                            break;
                         }
                         else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D.Length), dlePacket_D)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_D.Length;
+                            break;
                         }
                         else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D_2.Length), dlePacket_D_2)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_D_2.Length;
+                            break;
                         }
                     }
 

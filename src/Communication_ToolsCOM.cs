@@ -75,6 +75,7 @@ namespace BravoZo
                 catch
                 {
                     MessageBox.Show("TCP open failed! " + SettingsApp.IPAddress + ":" + SettingsApp.IPPort);
+                    ntStream_2 = null;
                     lock (loggerWriteSync)
                     {
                         logger.AddLog("TCP/IP Client open fail! " + SettingsApp.IPAddress + ":" + SettingsApp.IPPort);
@@ -108,6 +109,11 @@ namespace BravoZo
             if (serialPort != null)
             {
                 serialPort.Close();
+            }
+
+            if (clientTCP_2 != null)
+            {
+                clientTCP_2.Close();
             }
         }
     }

@@ -88,6 +88,20 @@ namespace BravoZo.Tests
                     byte[] status = Cp1250.GetBytes("<dle_pl status=\"1\"/>");
                     prn.Write(status, 0, status.Length);
                     Assert.Equal("<dle_pl status=\"1\"/>", ReadUntil(app, Cp1250, "/>"));
+
+                    pos.Close();
+                    prn.Write(status, 0, status.Length);
+                    Thread.Sleep(200);
+                    prn.Write(status, 0, status.Length);
+                    Thread.Sleep(200);
+                    using (TcpClient pos2 = new TcpClient("127.0.0.1", ServerSettings.ServerPort))
+                    {
+                        Send(pos2.GetStream(), "<dle2_pl/>");
+                        Assert.Equal("<dle2_pl/>", ReadUntil(prn, Cp1250, "/>"));
+                        byte[] status2 = Cp1250.GetBytes("<dle2_pl status=\"1\"/>");
+                        prn.Write(status2, 0, status2.Length);
+                        Assert.Equal("<dle2_pl status=\"1\"/>", ReadUntil(pos2.GetStream(), Cp1250, "/>"));
+                    }
                 }
             }
             finally
