@@ -42,35 +42,35 @@ namespace BravoZo
 
                     for (int i = 0; i < buffApp.Length; i++)
                     {
-                        if (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), beginPacket_P.Length), beginPacket_P) || Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), beginPacket_D.Length), beginPacket_D))
+                        if (buffApp.Skip(i).Take(beginPacket_P.Length).SequenceEqual(beginPacket_P) || buffApp.Skip(i).Take(beginPacket_D.Length).SequenceEqual(beginPacket_D))
                         {
                             beginIdx = i;
                             isUTF8 = true;
                         }
-                        else if (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), endPacket_P.Length), endPacket_P) || Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), endPacket_D.Length), endPacket_D))
+                        else if (buffApp.Skip(i).Take(endPacket_P.Length).SequenceEqual(endPacket_P) || buffApp.Skip(i).Take(endPacket_D.Length).SequenceEqual(endPacket_D))
                         {
                             endIdx = i + endPacket_P.Length;
                             break;
                         }
-                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_P.Length), dlePacket_P)))
+                        else if (!isUTF8 && (buffApp.Skip(i).Take(dlePacket_P.Length).SequenceEqual(dlePacket_P)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_P.Length;
                             break;
                         }
-                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_P_2.Length), dlePacket_P_2)))
+                        else if (!isUTF8 && (buffApp.Skip(i).Take(dlePacket_P_2.Length).SequenceEqual(dlePacket_P_2)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_P_2.Length;
                             break;
                         }
-                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D.Length), dlePacket_D)))
+                        else if (!isUTF8 && (buffApp.Skip(i).Take(dlePacket_D.Length).SequenceEqual(dlePacket_D)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_D.Length;
                             break;
                         }
-                        else if (!isUTF8 && (Enumerable.SequenceEqual(Enumerable.Take(Enumerable.Skip(buffApp, i), dlePacket_D_2.Length), dlePacket_D_2)))
+                        else if (!isUTF8 && (buffApp.Skip(i).Take(dlePacket_D_2.Length).SequenceEqual(dlePacket_D_2)))
                         {
                             beginIdx = i;
                             endIdx = beginIdx + dlePacket_D_2.Length;
