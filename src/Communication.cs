@@ -113,8 +113,7 @@ namespace BravoZo
             Byte[] data;
             lock (readFromPrn_List_Sync)
             {
-                data = new byte[readFromPrn_List.Count];
-                Array.Copy(readFromPrn_List.ToArray(), data, readFromPrn_List.Count);
+                data = readFromPrn_List.ToArray();
                 readFromPrn_List.RemoveRange(0, readFromPrn_List.Count);
             }
 

@@ -36,8 +36,7 @@ namespace BravoZo
                 {
                     lock (readFromApp_List_Sync)
                     {
-                        buffApp = new Byte[readFromApp_List.Count];
-                        Array.Copy(readFromApp_List.ToArray(), buffApp, readFromApp_List.Count);
+                        buffApp = readFromApp_List.ToArray();
                     }
 
                     for (int i = 0; i < buffApp.Length; i++)
