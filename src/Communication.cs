@@ -14,12 +14,12 @@ namespace BravoZo
     {
         TcpListener serverTCP;
 
-        TcpClient clientTCP_1;
-        NetworkStream ntStream_1;
+        TcpClient clientTCP_App;
+        NetworkStream ntStream_App;
         SerialPort serialPort;
 
-        TcpClient clientTCP_2;
-        NetworkStream ntStream_2;
+        TcpClient clientTCP_Prn;
+        NetworkStream ntStream_Prn;
 
         Logger logger;
         readonly Object loggerWriteSync = new Object();
@@ -65,20 +65,20 @@ namespace BravoZo
             {
                 if (serverTCP.Pending())
                 {
-                    if (clientTCP_1 != null)
+                    if (clientTCP_App != null)
                     {
-                        clientTCP_1.Close();
+                        clientTCP_App.Close();
                     }
-                    clientTCP_1 = serverTCP.AcceptTcpClient();
-                    ntStream_1 = clientTCP_1.GetStream();
+                    clientTCP_App = serverTCP.AcceptTcpClient();
+                    ntStream_App = clientTCP_App.GetStream();
                 }
 
-                if ((clientTCP_1 != null) && (clientTCP_1.Connected))
+                if ((clientTCP_App != null) && (clientTCP_App.Connected))
                 {
-                    if (clientTCP_1.Available > 0)
+                    if (clientTCP_App.Available > 0)
                     {
-                        Byte[] rcvBuf = new Byte[clientTCP_1.Available];
-                        ntStream_1.Read(rcvBuf, 0, rcvBuf.Length);
+                        Byte[] rcvBuf = new Byte[clientTCP_App.Available];
+                        ntStream_App.Read(rcvBuf, 0, rcvBuf.Length);
                         lock (readFromApp_List_Sync)
                         {
                             this.readFromApp_List.AddRange(rcvBuf);
@@ -151,7 +151,7 @@ namespace BravoZo
                     }
                     else if (SettingsApp.ConnectionType == "1")
                     {
-                        if (ntStream_2 != null)
+                        if (ntStream_Prn != null)
                         {
                             lock (writeToPrn_List_Sync)
                             {
@@ -161,7 +161,7 @@ namespace BravoZo
                                 }
                                 try
                                 {
-                                    ntStream_2.Write(writeToPrn_List.ToArray(), 0, writeToPrn_List.Count);
+                                    ntStream_Prn.Write(writeToPrn_List.ToArray(), 0, writeToPrn_List.Count);
                                     writeToPrn_List.RemoveRange(0, writeToPrn_List.Count);
                                 }
                                 catch(Exception)
@@ -205,13 +205,13 @@ namespace BravoZo
                     }
                     else
                     {
-                        if (ntStream_1 != null)
+                        if (ntStream_App != null)
                         {
                             lock (writeToApp_List_Sync)
                             {
                                 try
                                 {
-                                    ntStream_1.Write(writeToApp_List.ToArray(), 0, writeToApp_List.Count);
+                                    ntStream_App.Write(writeToApp_List.ToArray(), 0, writeToApp_List.Count);
                                 }
                                 catch (Exception ex)
                                 {
@@ -260,12 +260,12 @@ namespace BravoZo
                 }
                 else if (SettingsApp.ConnectionType == "1")
                 {
-                    if (ntStream_2 != null)
+                    if (ntStream_Prn != null)
                     {
-                        if (clientTCP_2.Available > 0)
+                        if (clientTCP_Prn.Available > 0)
                         {
-                            rcvBuf = new byte[clientTCP_2.Available];
-                            ntStream_2.Read(rcvBuf, 0, rcvBuf.Length);
+                            rcvBuf = new byte[clientTCP_Prn.Available];
+                            ntStream_Prn.Read(rcvBuf, 0, rcvBuf.Length);
                             lock (readFromPrn_List_Sync)
                             {
                                 readFromPrn_List.AddRange(rcvBuf);

@@ -21,14 +21,14 @@ namespace BravoZo
                     }
                 }
 
-                if(ntStream_2 != null)
+                if(ntStream_Prn != null)
                 {
-                    ntStream_2.Close();
+                    ntStream_Prn.Close();
                 }
 
-                if (clientTCP_2 != null)
+                if (clientTCP_Prn != null)
                 {
-                    clientTCP_2.Close();
+                    clientTCP_Prn.Close();
                 }
             }
             catch (Exception ex)
@@ -64,8 +64,8 @@ namespace BravoZo
             {
                 try
                 {
-                    clientTCP_2 = new TcpClient(SettingsApp.IPAddress, Convert.ToInt32(SettingsApp.IPPort));
-                    ntStream_2 = clientTCP_2.GetStream();
+                    clientTCP_Prn = new TcpClient(SettingsApp.IPAddress, Convert.ToInt32(SettingsApp.IPPort));
+                    ntStream_Prn = clientTCP_Prn.GetStream();
 
                     lock (loggerWriteSync)
                     {
@@ -75,7 +75,7 @@ namespace BravoZo
                 catch
                 {
                     MessageBox.Show("TCP open failed! " + SettingsApp.IPAddress + ":" + SettingsApp.IPPort);
-                    ntStream_2 = null;
+                    ntStream_Prn = null;
                     lock (loggerWriteSync)
                     {
                         logger.AddLog("TCP/IP Client open fail! " + SettingsApp.IPAddress + ":" + SettingsApp.IPPort);
@@ -111,9 +111,9 @@ namespace BravoZo
                 serialPort.Close();
             }
 
-            if (clientTCP_2 != null)
+            if (clientTCP_Prn != null)
             {
-                clientTCP_2.Close();
+                clientTCP_Prn.Close();
             }
         }
     }
